@@ -26,6 +26,7 @@ public class WFX_AutoDestructShuriken : MonoBehaviour
             {
                 if (OnlyDeactivate)
                 {
+                    this.gameObject.SetActive(false);
                 }
                 else
                     Destroy(this.gameObject);

@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class ScopeAnimation : MonoBehaviour {
+
+	public void PlayAnimation()
+	{
+		GetComponent<Animation>().Play();
+	}
+
+	public void StopAnimation()
+	{
+		GetComponent<Animation>().Stop();
+	}
+}
