@@ -46,13 +46,15 @@ mainCamera.AddComponent<SmoothMouseLook>();
 FlightView flightView = mainCamera.AddComponent<FlightView>();
 Camera cockpitCamera = new GameObject("Cockpit Camera").AddComponent<Camera>();
 
-// Projectile prefabs.
+// Projectile prefabs, on the "Ignore Raycast" layer so that aim and taps pass them.
 GameObject bullet = Hidden("Bullet");
+bullet.layer = 2;
 bullet.AddComponent<Collider>().radius = 0.3f;
 MoverBullet mover = bullet.AddComponent<MoverBullet>();
 mover.Lifetime = 3;
 mover.SpeedMax = 60;
 GameObject missile = Hidden("Missile");
+missile.layer = 2;
 missile.AddComponent<Collider>();
 missile.AddComponent<MoverMissile>().Lifetime = 10;
 
@@ -64,7 +66,7 @@ PlayerController player = drone.AddComponent<PlayerController>();
 player.TargetMessile_Prefab = missile;
 player.Main_Camera = mainCamera;
 player.FocusBtn = new GameObject("FocusBtn");
-player.Mask = ~0;
+player.Mask = Physics.DefaultRaycastLayers;
 WeaponController weapons = drone.AddComponent<WeaponController>();
 weapons.WeaponLists = Enumerable.Range(0, 3).Select(i => drone.AddComponent<WeaponLauncher>()).ToArray();
 foreach (WeaponLauncher launcher in weapons.WeaponLists)

@@ -64,8 +64,11 @@ namespace UnityEngine
 			touching = now;
 		}
 
+		/// <summary>Every layer but 2, "Ignore Raycast".</summary>
+		public const int DefaultRaycastLayers = ~(1 << 2);
+
 		/// <summary>The nearest collider that the ray enters within maxDistance, on a layer in the mask.</summary>
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask = -1)
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask = DefaultRaycastLayers)
 		{
 			hitInfo = default(RaycastHit);
 			foreach (Collider c in Colliders())
