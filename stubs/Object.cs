@@ -120,7 +120,7 @@ namespace UnityEngine
 		internal bool awoken, started;
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
-		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
+		public string tag { get { return gameObject.tag; } }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 		public void SendMessage(string methodName) { gameObject.SendMessage(methodName); }
 	}

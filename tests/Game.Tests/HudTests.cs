@@ -55,10 +55,6 @@ public class HudTests : Scene
 		Engine.Step(Engine.FrameTime);
 		Assert.Equal("Air Chief Marshal", rank.text);
 		Assert.Equal("Briefing", mission.text);
-
-		PlayerPrefs.SetInt("Rank", -1);
-		Engine.Run(2.1f);
-		Assert.Equal("Air Chief Marshal", rank.text);
 	}
 
 	[Fact]

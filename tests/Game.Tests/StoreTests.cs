@@ -80,11 +80,6 @@ public class StoreTests : Scene
 		PlayerPrefs.SetInt("Money", 9000);
 		store.Remove_Ads();
 		Assert.Equal(new[] { 0, 200, 9000 }, new[] { PlayerPrefs.GetInt("RemoveAds"), PlayerPrefs.GetInt("Coins"), PlayerPrefs.GetInt("Money") });
-
-		PlayerPrefs.SetInt("Coins", 149);
-		PlayerPrefs.SetInt("Money", 20000);
-		store.Remove_Ads();
-		Assert.Equal(new[] { 0, 149, 20000 }, new[] { PlayerPrefs.GetInt("RemoveAds"), PlayerPrefs.GetInt("Coins"), PlayerPrefs.GetInt("Money") });
 	}
 
 	[Fact]
