@@ -150,9 +150,11 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		public void Invoke(string methodName, float time) { Engine.invokes.Add(new Engine.Scheduled { owner = this, method = methodName, due = Engine.now + time, rate = -1 }); }
+		public void Invoke(string methodName, float time) { Schedule(methodName, time, -1); }
 
-		public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.invokes.Add(new Engine.Scheduled { owner = this, method = methodName, due = Engine.now + time, rate = repeatRate }); }
+		public void InvokeRepeating(string methodName, float time, float repeatRate) { Schedule(methodName, time, repeatRate); }
+
+		void Schedule(string methodName, float time, float repeatRate) { Engine.invokes.Add(new Engine.Scheduled { owner = this, method = methodName, due = Engine.now + time, rate = repeatRate }); }
 
 		/// <summary>Runs the body at once up to its first yield; a coroutine cannot start on an inactive object.</summary>
 		public void StartCoroutine(IEnumerator routine)

@@ -41,7 +41,7 @@ namespace UnityEngine
 	{
 		internal static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 
-		static Collider[] Colliders() { return Engine.objects.Where(g => g.activeSelf).SelectMany(g => g.components).OfType<Collider>().ToArray(); }
+		static Collider[] Colliders() { return (Collider[])Object.FindObjectsOfType(typeof(Collider)); }
 
 		/// <summary>Sends OnTriggerEnter (either is a trigger) or OnCollisionEnter to both of each pair that starts to overlap.</summary>
 		internal static void Contacts()
