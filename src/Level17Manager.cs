@@ -46,9 +46,8 @@ public class Level17Manager : MonoBehaviour {
 
 
 
-		// Counts must match exactly: a frame where any count has passed its target, such as a 7th
-		// human, never triggers the win.
-		if(GameManager.Human_killed == 6 && GameManager.HumanRpg_killed == 3 && GameManager.Heli_destroyed == 2 && once)
+		// Each count must reach its target; kills past a target still count toward the win.
+		if(GameManager.Human_killed >= 6 && GameManager.HumanRpg_killed >= 3 && GameManager.Heli_destroyed >= 2 && once)
 		{
 			GetComponent<AudioSource>().Stop();
 			RPG_Shooter.stop=true;

@@ -19,8 +19,8 @@ public class Level1Manager : MonoBehaviour {
 	
 
 	
-		// Exactly 5 kills must be read on some frame. LevelCleared follows 5 s after the sound.
-		if(GameManager.Human_killed == 5 && once)
+		// 5 or more kills clear the level. LevelCleared follows 5 s after the sound.
+		if(GameManager.Human_killed >= 5 && once)
 		{
 
 			TypingMenu.SetActive(false);

@@ -19,8 +19,8 @@ public class Level2Manager : MonoBehaviour {
 		
 		
 		
-		// Needs exactly 5 tanks on some frame. The level clears 5 s after the sound.
-		if(GameManager.Tanks_destroyed == 5 && once)
+		// Needs at least 5 tanks. The level clears 5 s after the sound.
+		if(GameManager.Tanks_destroyed >= 5 && once)
 		{
 			
 			TypingMenu.SetActive(false);

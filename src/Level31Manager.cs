@@ -9,8 +9,7 @@ public class Level31Manager : MonoBehaviour {
 	int Count=10;
 
 
-	// Use this for initialization
-	void Start () {
+	void OnEnable () {
 		// Each bomber death event starts a countdown coroutine.
 		CheckEffectedCrowd.OneBomber_is_Dead_Event += new CheckEffectedCrowd.OneBomber_is_Dead(StartTimer);
 	}

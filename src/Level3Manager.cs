@@ -17,9 +17,8 @@ public class Level3Manager : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 	
-		// Needs exactly 5 tanks and exactly 3 humans in the same frame. The level clears 5 s after
-		// the sound.
-		if(GameManager.Tanks_destroyed == 5 && GameManager.Human_killed == 3 &&  once)
+		// Needs at least 5 tanks and at least 3 humans. The level clears 5 s after the sound.
+		if(GameManager.Tanks_destroyed >= 5 && GameManager.Human_killed >= 3 &&  once)
 		{
 			
 			TypingMenu.SetActive(false);

@@ -27,8 +27,8 @@ public class Level7Manager : MonoBehaviour {
 	
 	
 		
-		// Needs exactly 5 human kills on some frame.
-		if(GameManager.Human_killed == 5 && once)
+		// Needs at least 5 human kills.
+		if(GameManager.Human_killed >= 5 && once)
 		{
 			// This object's own AudioSource is stopped before the result plays on SoundSource.
 			GetComponent<AudioSource>().Stop();

@@ -36,6 +36,11 @@ public class PlayerController : MonoBehaviour
 	#endregion
 
 	#region SubscribeAndUnsubscribe
+	void OnEnable()
+	{
+		WeaponLauncher.OpenReloading+=ShootUp;
+	}
+
 	void OnDisable()
 	{
 		// Stops ShootUp from running on reload events once this component is disabled.
@@ -46,7 +51,6 @@ public class PlayerController : MonoBehaviour
 	#region UnityMethods
 	void Start ()
 	{
-		WeaponLauncher.OpenReloading+=ShootUp;
 		DrawRay = true;
 
 		// GetInt returns 0 for a missing key, so an unset or zero lock limit becomes 3 targets.
@@ -188,17 +192,11 @@ public class PlayerController : MonoBehaviour
 				break;
 				
 			case 1: {
-					if (shoot) 
-					{
-						Main_Camera.GetComponent<Animation> ().Play ("MessileCamShake");
-					}
+					Main_Camera.GetComponent<Animation> ().Play ("MessileCamShake");
 				}
 				break;
 			case 2: {
-					if (shoot) 
-					{
-						Main_Camera.GetComponent<Animation> ().Play ("MessileCamShake");
-					}
+					Main_Camera.GetComponent<Animation> ().Play ("MessileCamShake");
 				}
 				break;
 			}

@@ -59,6 +59,11 @@ public class Typing : MonoBehaviour
 
     public void startTyping()
     {
+        // Typing starts over: the running one and its pending repeat are dropped.
+        StopCoroutine("TypeText");
+        CancelInvoke("Repeat");
+        count = mytext.Length;
+        GetComponent<Text>().text = string.Empty;
         start = true;
     }
 

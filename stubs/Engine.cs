@@ -14,7 +14,7 @@ namespace UnityEngine
 		const double Margin = 1e-6;
 
 		internal class Scheduled { public MonoBehaviour owner; public string method; public double due; public float rate; }
-		internal class Routine { public MonoBehaviour owner; public IEnumerator body; public double due; public long frame; }
+		internal class Routine { public MonoBehaviour owner; public IEnumerator body; public string name; public double due; public long frame; }
 
 		internal static double now;
 		static long frame;
@@ -46,7 +46,7 @@ namespace UnityEngine
 			{
 				if (s.owner.destroyed)
 					invokes.Remove(s);
-				else if (s.due <= now + Margin)
+				else if (s.due <= now + Margin && invokes.Contains(s))
 				{
 					if (s.rate > 0) s.due += s.rate; else invokes.Remove(s);
 					Call(s.owner, s.method);

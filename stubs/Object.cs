@@ -157,14 +157,21 @@ namespace UnityEngine
 		void Schedule(string methodName, float time, float repeatRate) { Engine.invokes.Add(new Engine.Scheduled { owner = this, method = methodName, due = Engine.now + time, rate = repeatRate }); }
 
 		/// <summary>Runs the body at once up to its first yield; a coroutine cannot start on an inactive object.</summary>
-		public void StartCoroutine(IEnumerator routine)
+		public void StartCoroutine(IEnumerator routine) { StartCoroutine(routine, null); }
+
+		void StartCoroutine(IEnumerator routine, string methodName)
 		{
 			if (!gameObject.activeSelf)
 				Debug.LogError("Coroutine couldn't be started because the game object '" + gameObject.name + "' is inactive!");
 			else
-				Engine.Resume(new Engine.Routine { owner = this, body = routine });
+				Engine.Resume(new Engine.Routine { owner = this, body = routine, name = methodName });
 		}
 
-		public void StartCoroutine(string methodName) { StartCoroutine((IEnumerator)Engine.Find(GetType(), methodName, 0).Invoke(this, null)); }
+		public void StartCoroutine(string methodName) { StartCoroutine((IEnumerator)Engine.Find(GetType(), methodName, 0).Invoke(this, null), methodName); }
+
+		/// <summary>Stops the coroutines of this behaviour that were started by that method name.</summary>
+		public void StopCoroutine(string methodName) { Engine.routines.RemoveAll(r => r.owner == this && r.name == methodName); }
+
+		public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(s => s.owner == this && s.method == methodName); }
 	}
 }

@@ -93,6 +93,14 @@ public class HudTests : Scene
 		Engine.Run(0.2f);
 		Assert.Equal("G", text.text);
 		Assert.True(sound.isPlaying);
+
+		Engine.Run(0.1f);
+		typing.startTyping();
+		Engine.Step(Engine.FrameTime);
+		Assert.Equal("G", text.text);
+		Engine.Run(0.1f);
+		Assert.Equal("Go", text.text);
+		Assert.False(sound.isPlaying);
 	}
 
 	[Fact]

@@ -46,14 +46,25 @@ public class LevelTests : Scene
 	}
 
 	[Fact]
-	public void ExactCountLevelDoesNotClearPastItsCount()
+	public void KillCountLevelsClearPastTheirCounts()
 	{
-		Level1Manager level = Level<Level1Manager>();
-		Engine.Step(Engine.FrameTime);
-		Kill("Human 6");
-		Engine.Run(6);
-		Assert.False(GameManager.LevelCleared);
-		Assert.True(level.TypingMenu.activeSelf);
+		var levels = new (Func<MonoBehaviour> build, string first, string then)[]
+		{
+			(() => Level<Level1Manager>(), "Human 6", ""),
+			(() => Level<Level2Manager>(), "Tank 6", ""),
+			(() => Level<Level3Manager>(), "Human 4", "Tank 5"),
+			(() => Level<Level7Manager>(), "Human 4", "Human 2"),
+			(() => { var l = Level<Level17Manager>(); l.Boat = new GameObject("Boat").transform; l.Boat.position = new Vector3(0, 0, 100); return l; }, "Human 7", "EnemyRPG 3 Heli 2"),
+		};
+		foreach (var (build, first, then) in levels)
+		{
+			NewScene();
+			MonoBehaviour level = build();
+			Engine.Step(Engine.FrameTime);
+			Kill(first);
+			Kill(then);
+			Ends(true, 5, level.GetType().Name);
+		}
 	}
 
 	[Fact]
