@@ -31,6 +31,11 @@ public class LevelTests : Scene
 				"Human 1 EnemyRPG 1 Tank 1 Heli 1 Jet 1 Friend 1", 5),
 			(() => Level<Level13Manager>(), "", 5),
 			(() => { var l = Level<Level20Manager>(); l.JeepNum = 2; return l; }, "Tank 2", 5),
+			(() => Level<Level1Manager>(), "Human 6", 5),
+			(() => Level<Level2Manager>(), "Tank 6", 5),
+			(() => Level<Level3Manager>(), "Tank 5 Human 4", 5),
+			(() => Level<Level7Manager>(), "Human 6", 5),
+			(() => { var l = Level<Level17Manager>(); l.Boat = new GameObject("Boat").transform; l.Boat.position = new Vector3(0, 0, 100); return l; }, "Human 7 EnemyRPG 3 Heli 2", 5),
 			(() => Level<Level36Manager>(), "Tank 3", 10),
 		};
 		foreach (var (build, kills, delay) in levels)
@@ -43,28 +48,6 @@ public class LevelTests : Scene
 			Assert.Equal(level is Level36Manager ? null : "LevelCompleteSound", LastSound(level));
 		}
 		Assert.True(((Level36Manager)UnityEngine.Object.FindObjectOfType(typeof(Level36Manager))).Tower == null);
-	}
-
-	[Fact]
-	public void KillCountLevelsClearPastTheirCounts()
-	{
-		var levels = new (Func<MonoBehaviour> build, string first, string then)[]
-		{
-			(() => Level<Level1Manager>(), "Human 6", ""),
-			(() => Level<Level2Manager>(), "Tank 6", ""),
-			(() => Level<Level3Manager>(), "Human 4", "Tank 5"),
-			(() => Level<Level7Manager>(), "Human 4", "Human 2"),
-			(() => { var l = Level<Level17Manager>(); l.Boat = new GameObject("Boat").transform; l.Boat.position = new Vector3(0, 0, 100); return l; }, "Human 7", "EnemyRPG 3 Heli 2"),
-		};
-		foreach (var (build, first, then) in levels)
-		{
-			NewScene();
-			MonoBehaviour level = build();
-			Engine.Step(Engine.FrameTime);
-			Kill(first);
-			Kill(then);
-			Ends(true, 5, level.GetType().Name);
-		}
 	}
 
 	[Fact]
