@@ -7,14 +7,14 @@ public class SetCoinsText : MonoBehaviour
 
 	private void Start()
 	{
-		this.myText = base.GetComponent<Text>();
+		myText = GetComponent<Text>();
 		// Polled every 2 s, so values saved elsewhere appear without an event.
-		base.InvokeRepeating("SetText", 0f, 2f);
+		InvokeRepeating("SetText", 0f, 2f);
 	}
 
 	private void SetText()
 	{
-		this.myText.text = PlayerPrefs.GetInt("Coins").ToString();
+		myText.text = PlayerPrefs.GetInt("Coins").ToString();
 	}
 }
 public class SetEnergyBar : MonoBehaviour
@@ -25,14 +25,14 @@ public class SetEnergyBar : MonoBehaviour
 	{
 		// InvokeRepeating only schedules the first call, so EnergyBar is assigned before
 		// SetFillAmount runs. It refreshes every 3 s.
-		base.InvokeRepeating("SetFillAmount", 0f, 3f);
-		this.EnergyBar = base.GetComponent<Image>();
+		InvokeRepeating("SetFillAmount", 0f, 3f);
+		EnergyBar = GetComponent<Image>();
 	}
 
 	private void SetFillAmount()
 	{
 		// A missing key reads as 0, giving an empty bar. fillAmount is clamped to 0–1.
-		this.EnergyBar.fillAmount = PlayerPrefs.GetFloat("Energy");
+		EnergyBar.fillAmount = PlayerPrefs.GetFloat("Energy");
 	}
 }
 public class SetLevelName : MonoBehaviour
@@ -40,8 +40,8 @@ public class SetLevelName : MonoBehaviour
 	private Text myText;
 	private void Start()
 	{
-		this.myText = base.GetComponent<Text>();
-		this.myText.text = PlayerPrefs.GetString("LevelName");
+		myText = GetComponent<Text>();
+		myText.text = PlayerPrefs.GetString("LevelName");
 	}
 }
 public class SetMissionObjective : MonoBehaviour
@@ -50,8 +50,8 @@ public class SetMissionObjective : MonoBehaviour
 
 	private void Start()
 	{
-		this.myText = base.GetComponent<Text>();
-		this.myText.text = PlayerPrefs.GetString("LevelObjective");
+		myText = GetComponent<Text>();
+		myText.text = PlayerPrefs.GetString("LevelObjective");
 	}
 
 	private void Update()
@@ -63,13 +63,13 @@ public class SetMoneyText : MonoBehaviour
 	private Text myText;
 	private void Start()
 	{
-		this.myText = base.GetComponent<Text>();
-		base.InvokeRepeating("SetText", 0f, 2f);
+		myText = GetComponent<Text>();
+		InvokeRepeating("SetText", 0f, 2f);
 	}
 
 	private void SetText()
 	{
-		this.myText.text = PlayerPrefs.GetInt("Money").ToString();
+		myText.text = PlayerPrefs.GetInt("Money").ToString();
 	}
 }
 public class SetRankText : MonoBehaviour
@@ -78,8 +78,8 @@ public class SetRankText : MonoBehaviour
 
 	private void Start()
 	{
-		this.RankText = base.GetComponent<Text>();
-		base.InvokeRepeating("SetText", 0f, 2f);
+		RankText = GetComponent<Text>();
+		InvokeRepeating("SetText", 0f, 2f);
 	}
 
 	private void SetText()
@@ -89,25 +89,25 @@ public class SetRankText : MonoBehaviour
 		switch (PlayerPrefs.GetInt("Rank"))
 		{
 		case 0:
-			this.RankText.text = "Pilot Officer";
+			RankText.text = "Pilot Officer";
 			break;
 		case 1:
-			this.RankText.text = "Flying Officer";
+			RankText.text = "Flying Officer";
 			break;
 		case 2:
-			this.RankText.text = "Flight Lieutenant";
+			RankText.text = "Flight Lieutenant";
 			break;
 		case 3:
-			this.RankText.text = "Squadron Leader";
+			RankText.text = "Squadron Leader";
 			break;
 		case 4:
-			this.RankText.text = "Wing Commander";
+			RankText.text = "Wing Commander";
 			break;
 		case 5:
-			this.RankText.text = "Air Commodore";
+			RankText.text = "Air Commodore";
 			break;
 		default:
-			this.RankText.text = "Air Chief Marshal";
+			RankText.text = "Air Chief Marshal";
 			break;
 		}
 	}
@@ -118,14 +118,14 @@ public class SetValueChallegesCom : MonoBehaviour
 
 	private void Start()
 	{
-		this.myText = base.GetComponent<Text>();
+		myText = GetComponent<Text>();
 	}
 
 	public void Challenges()
 	{
 		// Keys are per mission. With MissionSelected 3 this reads CompletedChallenges3 and
 		// TotalChallenges3. Missing keys show "0/0".
-		this.myText.text = PlayerPrefs.GetInt("CompletedChallenges" + PlayerPrefs.GetInt("MissionSelected")).ToString() + "/" + PlayerPrefs.GetInt("TotalChallenges" + PlayerPrefs.GetInt("MissionSelected")).ToString();
+		myText.text = PlayerPrefs.GetInt("CompletedChallenges" + PlayerPrefs.GetInt("MissionSelected")).ToString() + "/" + PlayerPrefs.GetInt("TotalChallenges" + PlayerPrefs.GetInt("MissionSelected")).ToString();
 	}
 }
 public class TaptoContinue : MonoBehaviour
@@ -134,12 +134,12 @@ public class TaptoContinue : MonoBehaviour
 
 	private void Start()
 	{
-		base.Invoke("LoadMenu", 5f);
+		Invoke("LoadMenu", 5f);
 	}
 
 	public void LoadMenu()
 	{
 		// Loads the scene one build index after the current one, e.g. 0 → 1.
-		TaptoContinue.async1 = Application.LoadLevelAsync(Application.loadedLevel + 1);
+		async1 = Application.LoadLevelAsync(Application.loadedLevel + 1);
 	}
 }
