@@ -21,9 +21,9 @@ public class LevelTests : Scene
 	{
 		var levels = new (Func<MonoBehaviour> build, string kills, float delay)[]
 		{
-			(() => Level<Level1Manager>(), "Human 5", 5),
-			(() => Level<Level2Manager>(), "Tank 5", 5),
-			(() => Level<Level3Manager>(), "Tank 5 Human 3", 5),
+			(() => Level<Level1Manager>(), "Human 6", 5),
+			(() => Level<Level2Manager>(), "Tank 6", 5),
+			(() => Level<Level3Manager>(), "Tank 5 Human 4", 5),
 			(() => { var l = Level<Level4Manager>(); l.P_Controler = Drone(); return l; }, "Tank 6 Human 4", 5),
 			(() => Level<Level5Manager>(), "Heli 6 Jet 5 EnemyRPG 1", 4),
 			(() => Level<Level12Manager>(), "Human 14 Tank 3 Friend 4", 5),
@@ -31,9 +31,6 @@ public class LevelTests : Scene
 				"Human 1 EnemyRPG 1 Tank 1 Heli 1 Jet 1 Friend 1", 5),
 			(() => Level<Level13Manager>(), "", 5),
 			(() => { var l = Level<Level20Manager>(); l.JeepNum = 2; return l; }, "Tank 2", 5),
-			(() => Level<Level1Manager>(), "Human 6", 5),
-			(() => Level<Level2Manager>(), "Tank 6", 5),
-			(() => Level<Level3Manager>(), "Tank 5 Human 4", 5),
 			(() => Level<Level7Manager>(), "Human 6", 5),
 			(() => { var l = Level<Level17Manager>(); l.Boat = new GameObject("Boat").transform; l.Boat.position = new Vector3(0, 0, 100); return l; }, "Human 7 EnemyRPG 3 Heli 2", 5),
 			(() => Level<Level36Manager>(), "Tank 3", 10),
